@@ -12,7 +12,10 @@ public class AssetsManager : MonoBehaviour {
 	private static int MAX_TOP_NUM = 5;
 	
 	public static void init() {
-		
+		if (carData == null) {
+			GameConfig.getConfig();
+			isLoad = true;
+		}
 	}
 	
 	public static bool carIsLock(int index) {

@@ -207,7 +207,7 @@ public class MainGameUI : MonoBehaviour {
 			
 			// Shown speed is getRatio() * 100 plus up to ±1 of jitter unless invincible. The
 			// gauges fill at speed / 320, so 160 fills half.
-			float speed = Player.getRatio() * 100f +(Player.invincible ? 0 : Random.Range(-1f,1f));
+			float speed = Player.getRatio() * 100f +(Player.powerup_invincible ? 0 : Random.Range(-1f,1f));
 			float ratio = speed/320f;
 			left_Fill.fillAmount = ratio;
 			right_Fill.fillAmount = ratio;

@@ -1,0 +1,70 @@
+// The start: plays the engine's part. It builds the scenes, loads the title and reads one command a
+// line from standard input until the input ends or the game quits. The first argument, when given,
+// names the PlayerPrefs file.
+using System;
+using System.Globalization;
+using System.Linq;
+using UnityEngine;
+
+static class Program {
+
+	static void Main(string[] args) {
+		PlayerPrefs.Open(args.Length > 0 ? args[0] : null);
+		Scenes.Register();
+		Load(0);
+		string line;
+		while (!Application.hasQuit && (line = System.Console.ReadLine()) != null)
+			if (!Run(line.Split(' ', StringSplitOptions.RemoveEmptyEntries))) System.Console.WriteLine("? can't read: " + line);
+	}
+
+	static bool Run(string[] w) {
+		if (w.Length == 0) return true;
+		string command = w[0];
+		if (command == "lift" && w.Length == 1) Input.Lift();
+		else if (command == "show" && w.Length > 1) foreach (string name in w.Skip(1)) System.Console.WriteLine(Show(name));
+		else if (command == "click" && w.Length == 3) {
+			GameObject target = GameObject.Find(w[1]);
+			if (target) target.SendMessage(w[2]);
+			else System.Console.WriteLine("no active object " + w[1]);
+		} else if (command == "platform" && w.Length == 2 && (w[1] == "android" || w[1] == "pc"))
+			Application.platform = w[1] == "android" ? RuntimePlatform.Android : RuntimePlatform.WindowsPlayer;
+		else if (w.Length == 2 && (command == "hold" || command == "release" || command == "press") && Enum.TryParse(w[1], true, out KeyCode key)) {
+			Input.SetKey(key, command != "release");
+			if (command == "press") {
+				Engine.Step();
+				Input.SetKey(key, false);
+			}
+		} else if (command == "touch" && w.Length == 4 && Enum.TryParse(w[1], true, out TouchPhase phase) && Number(w[2], out float x) && Number(w[3], out float y))
+			Input.SetTouch(phase, x, y);
+		else if (command == "tilt" && w.Length == 2 && Number(w[1], out float tilt))
+			Input.acceleration = new Vector3(tilt, 0, 0);
+		else if (w.Length == 2 && int.TryParse(w[1], out int n)) {
+			if (command == "frames") for (int i = 0; i < n && !Application.hasQuit; i++) Engine.Step();
+			else if (command == "seed") UnityEngine.Random.seed = n;
+			else if (command == "load" && Engine.scenes.ContainsKey(n)) Load(n);
+			else return false;
+		} else return false;
+		return true;
+	}
+
+	// As the engine does, the scene's first frame runs before any input is taken.
+	static void Load(int scene) {
+		Application.LoadLevel(scene);
+		Engine.Step();
+	}
+
+	static bool Number(string s, out float f) => float.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out f);
+
+	// Active, position, local position, scale, and what a widget, text or renderer holds.
+	static string Show(string name) {
+		GameObject go = Engine.objects.FirstOrDefault(o => o.name == name);
+		if (go == null) return name + ": no such object";
+		string line = name + ": active=" + go.activeInHierarchy + " position=" + go.transform.position + " local=" + go.transform.localPosition + " scale=" + go.transform.localScale;
+		if (go.GetComponent<UILabel>()) line += " text=\"" + go.GetComponent<UILabel>().text + "\"";
+		if (go.GetComponent<UIFilledSprite>()) line += " fill=" + go.GetComponent<UIFilledSprite>().fillAmount.ToString("F3", CultureInfo.InvariantCulture);
+		if (go.guiText) line += " text=\"" + go.guiText.text + "\"";
+		if (go.GetComponent<GUITexture>()) line += string.Format(CultureInfo.InvariantCulture, " inset=({0:F1}, {1:F1})", go.GetComponent<GUITexture>().pixelInset.x, go.GetComponent<GUITexture>().pixelInset.y);
+		if (go.renderer) line += " renderer=" + (go.renderer.enabled ? "on" : "off") + " shader=" + go.renderer.material.shader.name;
+		return line;
+	}
+}
