@@ -19,32 +19,45 @@ static class Program {
 
 	static bool Run(string[] w) {
 		if (w.Length == 0) return true;
-		string command = w[0];
-		if (command == "lift" && w.Length == 1) Input.Lift();
-		else if (command == "show" && w.Length > 1) foreach (string name in w.Skip(1)) System.Console.WriteLine(Show(name));
-		else if (command == "click" && w.Length == 3) {
-			GameObject target = GameObject.Find(w[1]);
-			if (target) target.SendMessage(w[2]);
-			else System.Console.WriteLine("no active object " + w[1]);
-		} else if (command == "platform" && w.Length == 2 && (w[1] == "android" || w[1] == "pc"))
-			Application.platform = w[1] == "android" ? RuntimePlatform.Android : RuntimePlatform.WindowsPlayer;
-		else if (w.Length == 2 && (command == "hold" || command == "release" || command == "press") && Enum.TryParse(w[1], true, out KeyCode key)) {
-			Input.SetKey(key, command != "release");
-			if (command == "press") {
-				Engine.Step();
-				Input.SetKey(key, false);
-			}
-		} else if (command == "touch" && w.Length == 4 && Enum.TryParse(w[1], true, out TouchPhase phase) && Number(w[2], out float x) && Number(w[3], out float y))
-			Input.SetTouch(phase, x, y);
-		else if (command == "tilt" && w.Length == 2 && Number(w[1], out float tilt))
-			Input.acceleration = new Vector3(tilt, 0, 0);
-		else if (w.Length == 2 && int.TryParse(w[1], out int n)) {
-			if (command == "frames") for (int i = 0; i < n && !Application.hasQuit; i++) Engine.Step();
-			else if (command == "seed") UnityEngine.Random.seed = n;
-			else if (command == "load" && Engine.scenes.ContainsKey(n)) Load(n);
-			else return false;
-		} else return false;
-		return true;
+		switch (w[0]) {
+			case "load" when w.Length == 2 && int.TryParse(w[1], out int scene) && Engine.scenes.ContainsKey(scene):
+				Load(scene);
+				return true;
+			case "frames" when w.Length == 2 && int.TryParse(w[1], out int frames):
+				for (int i = 0; i < frames && !Application.hasQuit; i++) Engine.Step();
+				return true;
+			case "seed" when w.Length == 2 && int.TryParse(w[1], out int seed):
+				UnityEngine.Random.seed = seed;
+				return true;
+			case "hold" or "release" or "press" when w.Length == 2 && Enum.TryParse(w[1], true, out KeyCode key):
+				Input.SetKey(key, w[0] != "release");
+				if (w[0] == "press") {
+					Engine.Step();
+					Input.SetKey(key, false);
+				}
+				return true;
+			case "touch" when w.Length == 4 && Enum.TryParse(w[1], true, out TouchPhase phase) && Number(w[2], out float x) && Number(w[3], out float y):
+				Input.SetTouch(phase, x, y);
+				return true;
+			case "lift" when w.Length == 1:
+				Input.Lift();
+				return true;
+			case "tilt" when w.Length == 2 && Number(w[1], out float tilt):
+				Input.acceleration = new Vector3(tilt, 0, 0);
+				return true;
+			case "platform" when w.Length == 2 && (w[1] == "android" || w[1] == "pc"):
+				Application.platform = w[1] == "android" ? RuntimePlatform.Android : RuntimePlatform.WindowsPlayer;
+				return true;
+			case "click" when w.Length == 3:
+				GameObject target = GameObject.Find(w[1]);
+				if (target) target.SendMessage(w[2]);
+				else System.Console.WriteLine("no active object " + w[1]);
+				return true;
+			case "show" when w.Length > 1:
+				foreach (string name in w.Skip(1)) System.Console.WriteLine(Show(name));
+				return true;
+		}
+		return false;
 	}
 
 	// As the engine does, the scene's first frame runs before any input is taken.

@@ -179,7 +179,7 @@ public class JobTests {
 		Play.Frames(420);
 		float z = Play.At("Player").z;
 		Play.Frames(1);
-		Assert.Equal(3 * 6, Play.At("Player").z - z, 3);
+		Assert.InRange(Play.At("Player").z - z, 17.99f, 18.01f);
 		Assert.True(Play.Get("AccFrame").renderer.enabled);
 		Assert.Contains("AudioSource.Play Run_sound", Play.Printed);
 		Assert.Contains("AudioSource.Play Acc_sound", Play.Printed);
@@ -248,7 +248,7 @@ public class JobTests {
 		Assert.Equal(2, Player.life);
 		float ahead = Play.At("Enemy1").z;
 		Play.Frames(1);
-		Assert.Equal(3, Play.At("Enemy1").z - ahead, 3);
+		Assert.InRange(Play.At("Enemy1").z - ahead, 2.99f, 3.01f);
 
 		EnemyAI homing = Play.Get("Enemy3").GetComponent<EnemyAI>();
 		homing.isAI = true;

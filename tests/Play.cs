@@ -24,7 +24,8 @@ static class Play {
 		Restart(scene, car, android);
 	}
 
-	// A new run of the program: its memory is fresh, PlayerPrefs stay. The title loads the car data.
+	// A new run of the program: PlayerPrefs stay, and what a run leaves in static fields (the car table, the race's
+	// unsaved coins, keys and tilt, a quit) starts fresh. The title loads the car data, then the scene's first frame runs.
 	public static void Restart(int scene, int car = 1, bool android = false) {
 		localData.SetValue(null, firstData.Clone());
 		Player.coins = 0;

@@ -96,7 +96,7 @@ public class RuleTests {
 		Play.Click("MainGameUI", "onPauseClick");
 		Play.Frames(180);
 		Play.Press(KeyCode.Escape);
-		Assert.Equal(start + 3, Player.powerupTime_jiasu, 1);
+		Assert.InRange(Player.powerupTime_jiasu - start, 3f, 3.05f);
 		Play.Frames(8 * 60);
 		Assert.True(Player.powerup_invincible);
 		Play.Frames(2 * 60);
