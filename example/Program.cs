@@ -49,9 +49,7 @@ static class Program {
 				Application.platform = w[1] == "android" ? RuntimePlatform.Android : RuntimePlatform.WindowsPlayer;
 				return true;
 			case "click" when w.Length == 3:
-				GameObject target = GameObject.Find(w[1]);
-				if (target) target.SendMessage(w[2]);
-				else System.Console.WriteLine("no active object " + w[1]);
+				if (!Scenes.Click(w[1], w[2])) System.Console.WriteLine("nothing shown to click: " + w[1] + " " + w[2]);
 				return true;
 			case "show" when w.Length > 1:
 				foreach (string name in w.Skip(1)) System.Console.WriteLine(Show(name));

@@ -1,5 +1,6 @@
 // The engine's part for the three scenes: each is built in code with the objects that the scripts
 // look up by name and the fields that they need. Art, clips and meshes are blank placeholders.
+using System.Linq;
 using UnityEngine;
 
 public static class Scenes {
@@ -89,7 +90,16 @@ public static class Scenes {
 		Make("AdunionEntry").AddComponent<AdunionEntry>();
 	}
 
-	// Buy and Play can be clicked only while shown, as on the screen.
+	// A click reaches an active object; a message that a button of the scene sends goes only while that
+	// button is shown, as on the screen.
+	public static bool Click(string target, string message) {
+		GameObject go = GameObject.Find(target);
+		var buttons = Engine.objects.Select(o => o.GetComponent<UIButtonMessage>()).Where(b => b && b.target == go && b.functionName == message).ToList();
+		if (!go || (buttons.Count > 0 && !buttons.Any(b => b.gameObject.activeInHierarchy))) return false;
+		go.SendMessage(message);
+		return true;
+	}
+
 	static GameObject Button(string name, GameObject target, string functionName) {
 		UIButtonMessage button = Add<UIButtonMessage>(name, target.transform);
 		button.target = target;

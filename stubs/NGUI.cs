@@ -1,5 +1,5 @@
-// Stand-in for NGUI: widgets that hold what the scripts set and draw nothing, and the button message
-// that sends a button's click to its target, as NGUI does on a click.
+// Stand-in for NGUI: widgets that hold what the scripts set and draw nothing, and a button's message:
+// what it sends, and to which object, when it is clicked.
 using UnityEngine;
 
 public class UILabel : MonoBehaviour {
@@ -15,8 +15,4 @@ public class UISlicedSprite : MonoBehaviour { }
 public class UIButtonMessage : MonoBehaviour {
 	public GameObject target;
 	public string functionName;
-
-	void OnClick() {
-		target.SendMessage(functionName);
-	}
 }

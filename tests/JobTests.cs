@@ -124,14 +124,16 @@ public class JobTests {
 		Play.Click("SelectCarUI", "onNextClick");
 		Assert.Equal("50", Play.Text("Price"));
 		Assert.False(Play.Shown("Play_Button"));
-		Play.Click("Buy_Button", "OnClick");
+		Assert.False(Scenes.Click("SelectCarUI", "onPlayClick"));
+		Play.Click("SelectCarUI", "onBuyClick");
 		Assert.Equal(70, PlayerPrefs.GetInt("coins"));
 		Assert.Equal("OWNED", Play.Text("Price"));
 		Assert.True(Play.Shown("Play_Button"));
 		Assert.False(Play.Shown("Buy_Button") || Play.Shown("Lock2"));
+		Assert.False(Scenes.Click("SelectCarUI", "onBuyClick"));
 
 		Play.Click("SelectCarUI", "onNextClick");
-		Play.Click("Buy_Button", "OnClick");
+		Play.Click("SelectCarUI", "onBuyClick");
 		Assert.Equal(70, PlayerPrefs.GetInt("coins"));
 		Assert.Equal("100", Play.Text("Price"));
 		Assert.True(Play.Shown("Lock3"));
@@ -151,7 +153,7 @@ public class JobTests {
 		Assert.Contains("AudioSource.Stop Sele_bg", Play.Printed);
 
 		Play.Load(1);
-		Play.Click("Play_Button", "OnClick");
+		Play.Click("SelectCarUI", "onPlayClick");
 		Play.Frames(13);
 		Assert.True(GameObject.Find("MainGameUI"));
 		Assert.Contains("AudioSource.Stop Sele_bg", Play.Printed);

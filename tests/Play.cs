@@ -56,7 +56,7 @@ static class Play {
 		for (int i = 0; i < n; i++) Engine.Step();
 	}
 
-	public static void Click(string target, string message) => GameObject.Find(target).SendMessage(message);
+	public static void Click(string target, string message) => Assert.True(Scenes.Click(target, message));
 
 	public static void Press(KeyCode key) {
 		Input.SetKey(key, true);
