@@ -53,13 +53,12 @@ public static class Scenes {
 		ui.scorePanel = Hidden(Make("scorePanel", ui.transform, 480));
 		RankList(ui.scorePanel);
 
-		// Before the road, whose Start plays the music.
-		Music("Main_music").AddComponent<Main_music>().Main_bg = Clip("Main_bg");
-
 		Main_RoadManager road = Make("Main_RoadManager").AddComponent<Main_RoadManager>();
 		road.M_Road_1 = Make("Road1", null, 0, 0, 300);
 		road.M_Road_2 = Make("Road2", null, 0, 0, 150);
 		road.M_Road_3 = Make("Road3", null, 0, 0, 0);
+
+		Music("Main_music").AddComponent<Main_music>().Main_bg = Clip("Main_bg");
 
 		Make("AdunionEntry").AddComponent<AdunionEntry>();
 	}

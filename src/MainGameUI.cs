@@ -212,7 +212,7 @@ public class MainGameUI : MonoBehaviour {
 			left_Fill.fillAmount = ratio;
 			right_Fill.fillAmount = ratio;
 
-			life_Fill.fillAmount = Player.life * 0.333f;
+			life_Fill.fillAmount = (3 - Player.life) * 0.333f;
 
 			score_label.text = Player.getCurScore().ToString();
 			time_label.text = str_time;

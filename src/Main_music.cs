@@ -6,9 +6,8 @@ public class Main_music : MonoBehaviour {
 
 	public static Main_music instance_m;
 	// Use this for initialization
-	void Start () {
-		// Set in Start, so callers in another object's Start may find it still null, depending on
-		// script order.
+	void Awake () {
+		// Set in Awake, so that every other object's Start finds this scene's instance.
 		instance_m = this;
 		audio.volume=1;
 	}

@@ -242,7 +242,7 @@ namespace UnityEngine {
 		}
 		internal static void EndFrame() {
 			down.Clear();
-			touches.RemoveAll(t => t.phase == TouchPhase.Ended);
+			touches.RemoveAll(t => t.phase == TouchPhase.Ended || t.phase == TouchPhase.Canceled);
 			for (int i = 0; i < touches.Count; i++) touches[i] = new Touch { phase = TouchPhase.Stationary, position = touches[i].position };
 		}
 	}

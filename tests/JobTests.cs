@@ -189,7 +189,7 @@ public class JobTests {
 		Assert.Equal("00:00:07", Play.Text("time"));
 		Assert.InRange(int.Parse(Play.Text("score")), Player.getCurScore() - 2, Player.getCurScore());
 		Assert.Equal("x" + Player.coins, Play.Text("coins"));
-		Assert.Equal(0.333f, Play.Get("life_Fill").GetComponent<UIFilledSprite>().fillAmount);
+		Assert.Equal(0.666f, Play.Get("life_Fill").GetComponent<UIFilledSprite>().fillAmount);
 
 		Input.SetKey(KeyCode.RightArrow, true);
 		Play.Frames(40);
