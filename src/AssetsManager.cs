@@ -18,7 +18,7 @@ public class AssetsManager : MonoBehaviour {
 		}
 	}
 	
-	public static bool carIsLock(int index) {
+	public static bool carIsUnlocked(int index) {
 		// Returns the car's unLock flag, with a null entry giving false; SelectCarUI passes
 		// 1-based indices.
 		CarModel car = carData[index];

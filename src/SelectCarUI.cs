@@ -101,17 +101,16 @@ public class SelectCarUI : MonoBehaviour  {
       
 		CoinNum_label.text = PlayerPrefs.GetInt("coins") + string.Empty;
 
-		// carIsLock is true for an owned car, which shows OWNED and the Play button instead of
-		// Buy.
-		Price_label.text = AssetsManager.carIsLock(CarShower.selecetIndex) ? "OWNED" : string.Empty + carData.price;
+		// An owned car shows OWNED and the Play button instead of Buy.
+		Price_label.text = AssetsManager.carIsUnlocked(CarShower.selecetIndex) ? "OWNED" : string.Empty + carData.price;
 		
 		// Cars are numbered 1 to 8, while names and locks are indexed from 0.
 		for (int I = 1; I <= 8; I++) {			
 			if (I==CarShower.selecetIndex) {
-				Play_Button.		SetActiveRecursively(AssetsManager.carIsLock(I));
-				Buy_Button.		SetActiveRecursively(!AssetsManager.carIsLock(I));
+				Play_Button.		SetActiveRecursively(AssetsManager.carIsUnlocked(I));
+				Buy_Button.		SetActiveRecursively(!AssetsManager.carIsUnlocked(I));
 				names[I-1].			SetActiveRecursively(true);
-				locks[I-1].			SetActiveRecursively(!AssetsManager.carIsLock(I));
+				locks[I-1].			SetActiveRecursively(!AssetsManager.carIsUnlocked(I));
 			} else {
 				names[I-1].			SetActiveRecursively(false);
 				locks[I-1].			SetActiveRecursively(false);
