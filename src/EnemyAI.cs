@@ -23,8 +23,8 @@ public class EnemyAI : MonoBehaviour {
 		flash++;
 
 		// Blinks the AI markers: they are hidden 5 of every 20 frames.
-		_gameObject.transform.FindChild("AI1").transform.gameObject.active = 5<= flash%20;
-		_gameObject.transform.FindChild("AI2").transform.gameObject.active = 5<= flash%20;
+		_gameObject.transform.FindChild("AI1").gameObject.active = 5<= flash%20;
+		_gameObject.transform.FindChild("AI2").gameObject.active = 5<= flash%20;
 
 		var z = this.gameObject.transform.position.z - player.transform.position.z;
 		// Homing runs only while the enemy is ahead of the player and less than 300 units away.

@@ -75,15 +75,14 @@ public class EnemyManager : MonoBehaviour {
 	{
         // Same one-in-five homing roll as reset(), but for a single recycled enemy.
         var isAI = Random.Range(0, 5);
-        var flag = isAI <= 0 ? true : false;
-        enemy.GetComponent<EnemyAI>().isAI = flag;
+        enemy.GetComponent<EnemyAI>().isAI = isAI <= 0 ? true : false;
         enemy.transform.FindChild("AI1").gameObject.active = isAI <= 0 ? true : false;
         enemy.transform.FindChild("AI2").gameObject.active = isAI <= 0 ? true : false;
         enemy.collider.isTrigger = true;
         enemy.collider.enabled = true;
         enemy.GetComponent<Move>().isSleep = false;
         enemy.transform.position = GetPosition(enemy.GetComponent<EnemyAI>().ID);
-        enemy.transform.transform.rotation = Quaternion.Euler(270, 180, 0);
+        enemy.transform.rotation = Quaternion.Euler(270, 180, 0);
 
 			if(Random.Range (0,2)==1)
 			{

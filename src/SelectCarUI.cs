@@ -76,7 +76,7 @@ public class SelectCarUI : MonoBehaviour  {
 		if (carData == null) return false;
 		
 		int allCoins = PlayerPrefs.GetInt("coins");
-		print(string.Concat(new object[] { "coins:", allCoins, "carData.price:", carData.price }));
+		print("coins:" + allCoins + "carData.price:" + carData.price);
 		if (allCoins >= int.Parse(carData.price)) {
 			allCoins -= int.Parse(carData.price);
 			PlayerPrefs.SetInt("coins", allCoins);
