@@ -4,12 +4,12 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// One test for each job of shared/jobs.md, in its order.
+/// One test for each thing a player does, in the order of play.
 /// </summary>
 public class JobTests {
 
 	[Fact]
-	public void Job01_TitleLoadsTheCarsAsksForAdsPlaysMusicAndLoopsTheRoad() {
+	public void TitleLoadsTheCarsAsksForAdsPlaysMusicAndLoopsTheRoad() {
 		Play.Load(0);
 		Assert.Equal("car1|1|1|1|1|0|1", PlayerPrefs.GetString("CarModel1"));
 		Assert.Equal("car8|3|4|4|3|1000|0", PlayerPrefs.GetString("CarModel8"));
@@ -24,7 +24,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job02_ScoreShowsTheTopFiveAndTheLastScoreAndBackSlidesTheWelcomeIn() {
+	public void ScoreShowsTheTopFiveAndTheLastScoreAndBackSlidesTheWelcomeIn() {
 		Play.Load(0);
 		GameConfig.checkTop(300);
 		GameConfig.checkTop(120);
@@ -41,7 +41,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job03_ExitAsksFirstAndTheLinksGoOut() {
+	public void ExitAsksFirstAndTheLinksGoOut() {
 		Play.Load(0);
 		Play.Click("StartUI", "showConfirmExit");
 		Assert.True(Play.Shown("exitPanel"));
@@ -68,7 +68,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job04_PlayStopsTheMusicAndShowsCarOneAfterAFifthOfASecond() {
+	public void PlayStopsTheMusicAndShowsCarOneAfterAFifthOfASecond() {
 		Play.Load(0);
 		Play.Click("StartUI", "onPlayClick");
 		Assert.Contains("AudioSource.Stop Main_bg", Play.Printed);
@@ -85,7 +85,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job05_CarsAreBrowsedByButtonAndSwipeBetweenOneAndEight() {
+	public void CarsAreBrowsedByButtonAndSwipeBetweenOneAndEight() {
 		Play.Load(1);
 		Play.Click("SelectCarUI", "onPrevClick");
 		Assert.Equal(1, CarShower.selecetIndex);
@@ -118,7 +118,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job06_BuyingTakesThePriceAndTheCarStaysOwnedAfterARestart() {
+	public void BuyingTakesThePriceAndTheCarStaysOwnedAfterARestart() {
 		Play.Load(1);
 		PlayerPrefs.SetInt("coins", 120);
 		Play.Click("SelectCarUI", "onNextClick");
@@ -145,7 +145,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job07_BackLoadsTheTitleAndPlayLoadsTheRace() {
+	public void BackLoadsTheTitleAndPlayLoadsTheRace() {
 		Play.Load(1);
 		Play.Click("SelectCarUI", "onBackClick");
 		Play.Frames(13);
@@ -160,7 +160,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job08_TheCountdownShowsThreeTwoOneGoThenTheRaceRuns() {
+	public void TheCountdownShowsThreeTwoOneGoThenTheRaceRuns() {
 		Play.Load(2);
 		Assert.Equal(Constant.State_Ready, Player.gameState);
 		Assert.False(Play.Shown("mainGamePanel"));
@@ -175,7 +175,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job09_KeysAccelerateToThreeTimesAndSteerUpToTheRoadEdges() {
+	public void KeysAccelerateToThreeTimesAndSteerUpToTheRoadEdges() {
 		Play.Race();
 		Input.SetKey(KeyCode.UpArrow, true);
 		Play.Frames(420);
@@ -210,7 +210,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job10_TiltSteersAndAHeldTouchAccelerates() {
+	public void TiltSteersAndAHeldTouchAccelerates() {
 		Play.Race(android: true);
 		Assert.True(Play.Shown("touchTips"));
 		Input.acceleration = new Vector3(0.5f, 0, 0);
@@ -229,7 +229,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job11_EachCoinOfTheRowCountsAndTheRowIsLaidAgainAhead() {
+	public void EachCoinOfTheRowCountsAndTheRowIsLaidAgainAhead() {
 		Play.Race();
 		Assert.All(Enumerable.Range(1, 6), i => Assert.Equal(Play.At("coin1") + new Vector3(0, 0, 50 * (i - 1)), Play.At("coin" + i)));
 		Play.SteerTo(Play.At("coin1").x);
@@ -245,7 +245,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job12_TrafficDrivesHomesInAndAHitCostsALifeAndTwoSeconds() {
+	public void TrafficDrivesHomesInAndAHitCostsALifeAndTwoSeconds() {
 		Play.Race(car: 4);
 		Assert.Equal(2, Player.life);
 		float ahead = Play.At("Enemy1").z;
@@ -280,7 +280,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job13_AnItemComesEveryTwentySecondsAndItsPowerUpEndsOnTime() {
+	public void AnItemComesEveryTwentySecondsAndItsPowerUpEndsOnTime() {
 		Play.Race();
 		Play.Frames(955);
 		Assert.False(ItemManager.itemObject);
@@ -300,7 +300,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job14_PauseFreezesTheRaceAndTheBackKeyTogglesIt() {
+	public void PauseFreezesTheRaceAndTheBackKeyTogglesIt() {
 		Play.Race();
 		Play.Click("MainGameUI", "onPauseClick");
 		Assert.Equal(Constant.State_Pause, Player.gameState);
@@ -326,7 +326,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job15_TheMusicButtonTurnsAllSoundOffAndOn() {
+	public void TheMusicButtonTurnsAllSoundOffAndOn() {
 		Play.Race();
 		Play.Click("MainGameUI", "onSoundClick");
 		Assert.False(SoundsManager.isSoundPlay);
@@ -345,7 +345,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job16_TheLastLifeEndsInTheGameOverPanelAndTheTopList() {
+	public void TheLastLifeEndsInTheGameOverPanelAndTheTopList() {
 		Play.Race();
 		Play.Frames(60);
 		Play.Place("Enemy1", 0, 25);
@@ -364,7 +364,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job17_TheRankListSlidesInFromPauseAndGameOverAndBackReturns() {
+	public void TheRankListSlidesInFromPauseAndGameOverAndBackReturns() {
 		Play.Race();
 		foreach (string panel in new[] { "pausePanel", "gameOverPanel" }) {
 			if (panel == "pausePanel") Play.Click("MainGameUI", "onPauseClick");
@@ -387,7 +387,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job18_AgainStartsOverAndTheRaceCoinsGoToTheWallet() {
+	public void AgainStartsOverAndTheRaceCoinsGoToTheWallet() {
 		Play.Race();
 		Play.TakeCoinRow();
 		Play.Place("Enemy1", Play.At("Player").x, 25);
@@ -405,7 +405,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job19_SelectAndMainLeaveTheRaceWithItsCoinsAndTheLinksGoOut() {
+	public void SelectAndMainLeaveTheRaceWithItsCoinsAndTheLinksGoOut() {
 		Play.Race();
 		Play.Click("MainGameUI", "onRateClick");
 		Play.Click("MainGameUI", "onMoreClick");
@@ -425,7 +425,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job20_TheDebugTextShowsTheAverageFrameRate() {
+	public void TheDebugTextShowsTheAverageFrameRate() {
 		Play.Load(2);
 		Play.Frames(31);
 		Assert.Equal("60.00", Play.Get("Debug").guiText.text);
